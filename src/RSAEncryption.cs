@@ -40,6 +40,7 @@ namespace CRM.Encryption
 
                 byte[] aaa = Encoding.UTF8.GetBytes(clearText);
                 BigInteger p = new BigInteger(aaa);
+                if (p.compareTo(Modulus) >= 0) throw new ArgumentException("Clear text is too long for the key.", "clearText");
                 BigInteger encryptedPacket = p.modPow(D, Modulus);
 
                 rsa.Clear();

@@ -13,6 +13,11 @@ public class BigInteger
         return new BigInteger(System.Numerics.BigInteger.ModPow(value, exp.value, n.value));
     }
 
+    public int compareTo(BigInteger other)
+    {
+        return value.CompareTo(other.value);
+    }
+
     public byte[] getBytes()
     {
         return value.ToByteArray(true, true);
