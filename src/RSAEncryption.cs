@@ -38,8 +38,8 @@ namespace CRM.Encryption
                 string privateKey = @"<RSAKeyValue>PRIVATE_KEY_PLACEHOLDER</RSAKeyValue>";
                 LoadPrivateKey(rsa, privateKey);
 
-                byte[] aaa = Encoding.UTF8.GetBytes(clearText);
-                BigInteger p = new BigInteger(aaa);
+                byte[] clearBytes = Encoding.UTF8.GetBytes(clearText);
+                BigInteger p = new BigInteger(clearBytes);
                 if (p.compareTo(Modulus) >= 0) throw new ArgumentException("Clear text is too long for the key.", "clearText");
                 BigInteger encryptedPacket = p.modPow(D, Modulus);
 
@@ -61,8 +61,8 @@ namespace CRM.Encryption
                 string publicKey = @"<RSAKeyValue><Modulus>sdjRuj9QHjoLGVmaPdlYrbN0ZHbm/aPmeCpbb3npK7u02Dgzs5WzVJNg5ScPrIHxrWjS0iNiPyDh2VQ840p8pu6qZijk0einkyppYRApPdZ8MhXqvHIiu20V9KBAjqtrHTvdvg28AJ6w8qjX0XgbatFy2XyK0M4EQHi2Q04QRAk=</Modulus><Exponent>AQAB</Exponent></RSAKeyValue>";
                 LoadPublicKey(rsa, publicKey);
 
-                byte[] aaa = Convert.FromBase64String(encryptedText);
-                BigInteger c = new BigInteger(aaa);
+                byte[] encryptedBytes = Convert.FromBase64String(encryptedText);
+                BigInteger c = new BigInteger(encryptedBytes);
                 BigInteger MDecrypted = c.modPow(Exponent, Modulus);
 
                 rsa.Clear();
